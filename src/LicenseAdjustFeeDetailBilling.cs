@@ -9,7 +9,6 @@ using Welririx.Core;
 using Welririx.Core.BusinessRules;
 using Welririx.Core.BusinessRules.RuleResult;
 using Welririx.Core.Exceptions;
-using Welririx.Core.ServerApplication;
 using Welririx.Data;
 using Welririx.Security.SecurityServiceRef;
 using Welririx.UI.Common;

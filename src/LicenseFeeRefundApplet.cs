@@ -9,6 +9,7 @@ using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.Core.ConfigurationNew.Derived.CDR;
 using Welririx.UI.Web.Controls;
+using Welririx.UI.Web;
 using Welririx.CDR;
 using Welririx.CDR.Activity;
 using Welririx.CDR.ActivityBase;

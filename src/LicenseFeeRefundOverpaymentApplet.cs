@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Welririx.Core;
 using Welririx.CDR.BusinessLicense;
-using Welririx.CDR.BusinessLicense.Fee;
 using Welririx.Core.Business;
 using Welririx.Core.Utility;
 using Welririx.Core.AccessControl;

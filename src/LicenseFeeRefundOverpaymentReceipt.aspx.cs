@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using Welririx.Core;
-using System.Web.UI.WebControls;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.CDR;
