@@ -1,0 +1,6 @@
+<%@ Control Language="C#" Inherits="Welririx.CDR.BusinessLicense.LicenseFeeConfirmDetailCash" %>
+<%@ Register TagPrefix="wx" Namespace="Welririx.UI.Web.Controls" Assembly="Welririx.Framework" %>
+<wx:EditBox id="ebCashAmt" runat="server" Bind="FeePayment.PaymentAmount" />
+<wx:EditBox id="ebAmtConfirmed" runat="server" Bind="FeePayment.AmountConfirmed" />
+<wx:EditBox id="ebConfirmAmt" runat="server" DataType="Decimal" />
+<wx:EditBox id="ebComments" runat="server" Bind="FeePayment.Comments" />
