@@ -114,7 +114,7 @@ namespace Welririx.UI.Web.Controls
 
 	public class GridColumn : System.Web.UI.Control
 	{
-		public string Bind { get; set; }
+		public string Bind { get; set; } = "";
 		public string InternalColumnID { get; set; }
 	}
 
