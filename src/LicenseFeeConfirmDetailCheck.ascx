@@ -10,13 +10,13 @@
 <wx:EditBox id="ebCheckNumber" runat="server" Bind="FeePayment.CheckNumber" />
 <wx:Label id="lbCheckAmtTitle" runat="server" Text="Amount" />
 <wx:EditBox id="ebPaymentAmt" runat="server" Bind="FeePayment.PaymentAmount" />
-<wx:Label id="lbCheckBank" runat="server" />
-<wx:Label id="lbCheckID" runat="server" />
-<wx:Label id="lbCheckName" runat="server" />
-<wx:Label id="lbCheckNumber" runat="server" />
-<wx:Label id="lbCheckAmt" runat="server" />
+<wx:Label id="lbCheckBank" runat="server" Bind="FeePayment.Bank" />
+<wx:Label id="lbCheckID" runat="server" Bind="FeePayment.IdNumber" />
+<wx:Label id="lbCheckName" runat="server" Bind="FeePayment.PayerName" />
+<wx:Label id="lbCheckNumber" runat="server" Bind="FeePayment.CheckNumber" />
+<wx:Label id="lbCheckAmt" runat="server" Bind="FeePayment.PaymentAmount" />
 <wx:Label id="lbAmtConfirmedTitle" runat="server" Text="Confirmed" />
-<wx:Label id="lbAmtConfirmed" runat="server" />
+<wx:Label id="lbAmtConfirmed" runat="server" Bind="FeePayment.AmountConfirmed" />
 <wx:EditBox id="ebAmtConfirmed" runat="server" Bind="FeePayment.AmountConfirmed" />
 <wx:EditBox id="ebConfirmAmt" runat="server" DataType="Decimal" />
 <wx:EditBox id="ebComments" runat="server" Bind="FeePayment.Comments" />
