@@ -28,9 +28,11 @@ public abstract class Fixture : IDisposable
 
 	protected static object Scalar(string sql, params object[] args) { return Db.Scalar(sql, args); }
 
+	protected static decimal Money(string sql, params object[] args) { return DataProvider.GetDecimal(Db.Scalar(sql, args)); }
+
 	protected string Page { get { return Host.Top == null ? null : Host.Top.View.Url.Replace("Views/", ""); } }
 
-	protected object Value(string id) { return ((IValueControl)Host.Find(id)).Value; }
+	protected string Value(string id) { return Convert.ToString(((IValueControl)Host.Find(id)).Value, System.Globalization.CultureInfo.InvariantCulture); }
 
 	protected GridState Grid(string id) { return ((Grid)Host.Find(id)).State; }
 
