@@ -72,5 +72,7 @@ INSERT INTO Payment (PaymentKey, ApplicationKey, Method, PaymentAmount, AmountCo
   (4, 2, 'Cash', 50, 0, 'Awaiting', 2, '2026-12-01', '', '', '', '', '', '', ''),
   (5, 2, 'Check', 100, 40, 'Awaiting', 3, '2026-12-03', 'County Savings', 'DL-77031', 'Mary Jones', '2208', '', '', ''),
   (6, 2, 'Credit', 45, 0, 'Awaiting', 2, '2026-12-05', 'Union Card', '', 'John Q Smith', '', 'Visa', 'A77812', '09/28'),
-  (7, 3, 'Cash', 200, 200, 'Confirmed', 4, '2026-10-20', '', '', '', '', '', '', '');
+  (7, 3, 'Cash', 200, 200, 'Confirmed', 4, '2026-10-20', '', '', '', '', '', '', ''),
+  (8, 2, 'Check', 30, 30, 'Reversed', 2, '2026-10-01', 'First Bank', 'DL-55120', 'John Q Smith', '1001', '', '', '');
+INSERT INTO FeeTransaction VALUES (2, 'Reversal', 2, 1, 8, 30, '2026-10-03 09:30:00', 1, 1, 'Check returned unpaid', 'Cashier', '', '');
 INSERT INTO Allocation VALUES (2, 2, 150), (3, 3, 50), (3, 4, 30), (3, 6, 10), (4, 6, 50), (5, 5, 75), (6, 10, 45), (7, 11, 150);
