@@ -160,17 +160,14 @@ namespace Welririx.CDR.BusinessLicense
 		public Result RecalculateFees(ArrayList applicationFeeKeys)
 		{
 			if (applicationFeeKeys.Count == 0) return Result.NoDataFound;
-			foreach (int key in applicationFeeKeys)
+			var rows = applicationFeeKeys.Cast<int>().Select(OwnFee).ToList();
+			for (int i = 0; i < rows.Count; i++)
+				if (rows[i] == null || Text(rows[i], "Status") == "Waived") return Fail("Fee " + applicationFeeKeys[i] + " cannot be recalculated");
+			foreach (DataRow row in rows)
 			{
-				DataRow row = OwnFee(key);
-				if (row == null || Text(row, "Status") == "Waived") return Fail("Fee " + key + " cannot be recalculated");
-			}
-			foreach (int key in applicationFeeKeys)
-			{
-				DataRow row = OwnFee(key);
 				decimal value = Money(row, "TypeValue");
 				Db.Execute("UPDATE Fee SET Value = @p0, TotalAmount = @p1 WHERE ApplicationFeeKey = @p2",
-					value, Version(row).Total(value, (double)Money(row, "Quantity")), key);
+					value, Version(row).Total(value, (double)Money(row, "Quantity")), Int(row, "ApplicationFeeKey"));
 			}
 			return Result.Success;
 		}
