@@ -34,7 +34,7 @@ static class Program
 				Result result = null;
 				switch (w[0])
 				{
-					case "open": host.Open(w[1], rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Typed).ToArray()); break;
+					case "open": result = host.Open(w[1], rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Typed).ToArray()); break;
 					case "page": host.OpenPage(w[1]); break;
 					case "set": host.Set(w[1], Typed(rest)); break;
 					case "select": host.Select(w[1], rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray()); break;

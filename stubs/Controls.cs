@@ -23,23 +23,21 @@ namespace Welririx.UI.Web.Controls
 
 	public class EditBox : TextBox, IValueControl
 	{
-		object typed;
-
 		public string Bind { get; set; }
 		public string Handler { get; set; }
-		/// <summary>The type its text posts as, e.g. Decimal.</summary>
+		/// <summary>The type its text posts as, e.g. Decimal; empty text then posts null.</summary>
 		public string DataType { get; set; }
 		public override string ClientID { get { return ID; } }
-		public override string Text { get { return base.Text; } set { base.Text = value; typed = null; } }
 
+		/// <summary>What it posts: its text, or with a DataType that text converted.</summary>
 		public object Value
 		{
 			get
 			{
-				if (typed != null || DataType == null || Text.Length == 0) return typed ?? Text;
-				return Convert.ChangeType(Text, Type.GetType("System." + DataType), CultureInfo.InvariantCulture);
+				if (DataType == null) return Text;
+				return Text.Length == 0 ? null : Convert.ChangeType(Text, Type.GetType("System." + DataType), CultureInfo.InvariantCulture);
 			}
-			set { base.Text = Convert.ToString(value, CultureInfo.InvariantCulture); typed = value is string ? null : value; }
+			set { Text = Convert.ToString(value, CultureInfo.InvariantCulture); }
 		}
 	}
 

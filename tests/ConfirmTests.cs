@@ -21,7 +21,7 @@ public class ConfirmTests : Fixture
 		SelectKeys("gFeeConfirmGrid", 5);
 		Host.Call("OnFeeConfirmGridNext");
 		Assert.Equal("60", Value("ebConfirmAmt"));
-		Host.Set("ebConfirmAmt", 20m);
+		Host.Set("ebConfirmAmt", 20);
 		Assert.True(Host.Call("OnFeePaymentConfirm").IsSuccess);
 		Assert.Equal("LicenseFeeConfirmReceipt.aspx", Page);
 		Assert.Equal("Mary Jones\n", Value("lbCustomer"));

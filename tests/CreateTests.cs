@@ -133,5 +133,7 @@ public class CreateTests : Fixture
 		Host.Select("gSearch", 2);
 		Host.Call("OnSearchSelect");
 		Assert.Equal("MISC", Value("ebFeeGroup"));
+		Host.Call("OnLicFeeCreate");
+		Assert.Contains("ebFeeGroup: Fee Group and Fee Type are not defined for each other", Messages);
 	}
 }

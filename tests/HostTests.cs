@@ -22,7 +22,7 @@ public class HostTests : Fixture
 	public void AMissingViewFailsLoudly()
 	{
 		Assert.Throws<FileNotFoundException>(() => View.Load("Views/Nowhere.aspx"));
-		Host.Open("LicenseFeeVoidApplet", 99);
+		Assert.True(Host.Open("LicenseFeeVoidApplet", 99).HasFailed);
 		Assert.Null(Host.Top);
 	}
 }

@@ -40,9 +40,9 @@ public class TransferTests : Fixture
 		Assert.Equal(50m, Overpayment(3));
 		Host.Open("LicenseFeeTransferOverpaymentApplet", 3);
 		Host.Call("TradeLicensesPopup");
-		SelectKeys("gLicenses", 4);
+		Host.Select("gLicenses", System.Array.IndexOf(Column("gLicenses", "LicenseNumber"), "LQ-2001"));
 		Host.Call("OnLicenseSelect");
-		Assert.Equal("4", Value("ebTransferTo"));
+		Assert.Equal("LQ-2001", Value("ebTransferTo"));
 		Host.Call("OnFeeTransferOverpayment");
 		Assert.Equal(50m, Overpayment(4));
 	}
