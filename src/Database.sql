@@ -23,13 +23,15 @@ CREATE TABLE Payment (PaymentKey INTEGER PRIMARY KEY, ApplicationKey INTEGER, Me
 CREATE TABLE Allocation (PaymentKey INTEGER, ApplicationFeeKey INTEGER, Amount DECIMAL);
 -- Kind: FeeRefund, OverpaymentRefund, TransferOut, TransferIn, Reversal.
 CREATE TABLE FeeTransaction (TransactionKey INTEGER PRIMARY KEY, Kind TEXT, ApplicationKey INTEGER, ApplicationFeeKey INTEGER, PaymentKey INTEGER,
-  Amount DECIMAL, TransactionDateTime TEXT, PayeeContactKey INTEGER, OtherApplicationKey INTEGER, Reason TEXT, AuthorizedBy TEXT, Comments TEXT, Supervisor TEXT);
--- What was paid on each fee by valid payments, and by confirmed ones, less its refunds.
+  Amount DECIMAL, TransactionDateTime TEXT, PayeeContactKey INTEGER, OtherApplicationKey INTEGER, Reason TEXT, AuthorizedBy TEXT, Comments TEXT, Supervisor TEXT,
+  SupervisorComments TEXT);
+-- What was paid on each fee by valid payments, and the confirmed share of it (all of a confirmed payment's), less its refunds.
 CREATE VIEW FeeBalance AS SELECT f.*,
   IFNULL((SELECT SUM(a.Amount) FROM Allocation a JOIN Payment p ON p.PaymentKey = a.PaymentKey
     WHERE a.ApplicationFeeKey = f.ApplicationFeeKey AND p.Status IN ('Awaiting', 'Confirmed')), 0) - r.Refunded AS PaidAmount,
-  IFNULL((SELECT SUM(a.Amount) FROM Allocation a JOIN Payment p ON p.PaymentKey = a.PaymentKey
-    WHERE a.ApplicationFeeKey = f.ApplicationFeeKey AND p.Status = 'Confirmed'), 0) - r.Refunded AS ConfirmedPaid
+  IFNULL((SELECT SUM(CASE p.Status WHEN 'Confirmed' THEN a.Amount ELSE a.Amount * p.AmountConfirmed * 1.0 / p.PaymentAmount END)
+    FROM Allocation a JOIN Payment p ON p.PaymentKey = a.PaymentKey
+    WHERE a.ApplicationFeeKey = f.ApplicationFeeKey AND p.Status IN ('Awaiting', 'Confirmed')), 0) - r.Refunded AS ConfirmedPaid
   FROM Fee f JOIN (SELECT g.ApplicationFeeKey AS FeeKey, IFNULL((SELECT SUM(t.Amount) FROM FeeTransaction t
     WHERE t.Kind = 'FeeRefund' AND t.ApplicationFeeKey = g.ApplicationFeeKey), 0) AS Refunded FROM Fee g) r ON r.FeeKey = f.ApplicationFeeKey;
 
@@ -74,5 +76,5 @@ INSERT INTO Payment (PaymentKey, ApplicationKey, Method, PaymentAmount, AmountCo
   (6, 2, 'Credit', 45, 0, 'Awaiting', 2, '2026-12-05', 'Union Card', '', 'John Q Smith', '', 'Visa', 'A77812', '09/28'),
   (7, 3, 'Cash', 200, 200, 'Confirmed', 4, '2026-10-20', '', '', '', '', '', '', ''),
   (8, 2, 'Check', 30, 30, 'Reversed', 2, '2026-10-01', 'First Bank', 'DL-55120', 'John Q Smith', '1001', '', '', '');
-INSERT INTO FeeTransaction VALUES (2, 'Reversal', 2, 1, 8, 30, '2026-10-03 09:30:00', 1, 1, 'Check returned unpaid', 'Cashier', '', '');
+INSERT INTO FeeTransaction VALUES (2, 'Reversal', 2, 1, 8, 30, '2026-10-03 09:30:00', 1, 1, 'Check returned unpaid', 'Cashier', '', '', '');
 INSERT INTO Allocation VALUES (2, 2, 150), (3, 3, 50), (3, 4, 30), (3, 6, 10), (4, 6, 50), (5, 5, 75), (6, 10, 45), (7, 11, 150);

@@ -76,8 +76,10 @@ public class OverpaymentTests : Fixture
 		Assert.Contains("Invalid Password", Messages);
 		Assert.Equal(35m, Overpayment(2));
 		Host.Set("ebPassword", "super1");
+		Host.Set("HTMLSupervisorComments", "Payee verified");
 		Host.Call("OnFeeRefund");
 		Assert.Equal(0m, Overpayment(2));
+		Assert.Equal("Payee verified", Scalar("SELECT SupervisorComments FROM FeeTransaction WHERE Kind = 'OverpaymentRefund'"));
 		Assert.Equal("LicenseFeeRefundOverpaymentReceipt.aspx", Page);
 	}
 }

@@ -48,7 +48,10 @@ public class RefundTests : Fixture
 		Host.Set("ebRefundAmount", 20m);
 		Host.Call("OnFeeRefund");
 		Assert.Equal(20m, Refunded(4));
-		Assert.Equal(0m, Money("SELECT PaidAtCost FROM Fee WHERE ApplicationFeeKey = 4"));
+		Pick(4);
+		Host.Set("ebRefundAmount", 10m);
+		Assert.Equal("Invalid refund amount", Host.Call("OnFeeRefund").Message);
+		Assert.Equal(20m, Refunded(4));
 	}
 
 	[Fact]
@@ -72,8 +75,22 @@ public class RefundTests : Fixture
 		Assert.Contains("Invalid Password", Messages);
 		Assert.Equal(0m, Refunded(3));
 		Host.Set("ebPassword", "super1");
+		Host.Set("HTMLSupervisorComments", "Closed in error");
 		Host.Call("OnFeeRefund");
-		Assert.Equal("super", Scalar("SELECT Supervisor FROM FeeTransaction WHERE ApplicationFeeKey = 3"));
+		Assert.Equal(new object[] { "super", "Closed in error" }, Db.Row("SELECT Supervisor, SupervisorComments FROM FeeTransaction WHERE ApplicationFeeKey = 3").ItemArray);
+	}
+
+	[Fact]
+	public void TheConfirmedShareOfAnAwaitingPaymentIsRefundable()
+	{
+		Pick(5);
+		Host.Call("OnFeeRefundDetailNext");
+		Host.Set("ebUserName", "super");
+		Host.Set("ebPassword", "super1");
+		Host.Call("OnFeeRefund");
+		Assert.Contains("Only 30.00", Messages);
+		Host.Answer("OK");
+		Assert.Equal(30m, Refunded(5));
 	}
 
 	[Fact]

@@ -73,7 +73,7 @@ namespace Welririx.CDR
 			return Result.Success;
 		}
 
-		/// <summary>For each fee key above 1: money available (paid by confirmed payments) less the balance paid on it in all.</summary>
+		/// <summary>For each fee key above 1: money available (the confirmed share of what payments paid) less the balance paid on it in all.</summary>
 		public Result GetAllBalances(decimal[] balances, APFeeBalanceFlags flags, int[] feeKeys, CDRProductFamily family)
 		{
 			for (int i = 0; i < feeKeys.Length && i < balances.Length; i++)
@@ -318,12 +318,14 @@ namespace Welririx.CDR
 		}
 
 		/// <summary>Records the transaction of the given kind; returns its key.</summary>
-		internal int Record(string kind, int applicationKey, decimal amount, int feeKey, int paymentKey, int payeeKey, int otherApplicationKey, string supervisor)
+		internal int Record(string kind, int applicationKey, decimal amount, int feeKey, int paymentKey, int payeeKey, int otherApplicationKey, string supervisor,
+			string supervisorComments = "")
 		{
 			return Db.Execute("INSERT INTO FeeTransaction (Kind, ApplicationKey, ApplicationFeeKey, PaymentKey, Amount, TransactionDateTime, PayeeContactKey,"
-				+ " OtherApplicationKey, Reason, AuthorizedBy, Comments, Supervisor) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11)",
+				+ " OtherApplicationKey, Reason, AuthorizedBy, Comments, Supervisor, SupervisorComments)"
+				+ " VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12)",
 				kind, applicationKey, feeKey, paymentKey, amount, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), payeeKey, otherApplicationKey,
-				Reason, AuthorizedBy, Comments, supervisor);
+				Reason, AuthorizedBy, Comments, supervisor, supervisorComments);
 		}
 	}
 

@@ -178,15 +178,14 @@ namespace Welririx.CDR.BusinessLicense
 			var paid = new Fee { ApplicationFeeKey = fee.ApplicationFeeKey };
 			paid.LoadByKey();
 			if (paid.Application.ApplicationKey != Application.ApplicationKey) return Fail("The fee is not on this licence");
-			decimal limit = paid.TotalPaidAtCost != 0 ? paid.TotalPaidAtCost : paid.TotalPaidAmount;
+			decimal limit = paid.TotalPaidAtCost == 0 ? paid.TotalPaidAmount : paid.TotalPaidAtCost - DataProvider.GetDecimal(
+				Db.Scalar("SELECT SUM(Amount) FROM FeeTransaction WHERE Kind = 'FeeRefund' AND ApplicationFeeKey = @p0", fee.ApplicationFeeKey));
 			if (fee.TotalAmount <= 0 || fee.TotalAmount > limit) return Fail("Invalid refund amount");
 			var config = (CDRConfig)ServerApplication.ConfigContext.GetConfig("CDR");
 			string supervisor = approval.Supervisor.UserName.Trim();
 			if (!paid.IsRefundable && (config == null || config.RefundFeeRequiresApproval(Application.CDRProductFamily)) && supervisor.Length == 0)
 				return Fail("Supervisor approval is required");
-			((FeeTransaction)tran).Record("FeeRefund", Application.ApplicationKey, fee.TotalAmount, fee.ApplicationFeeKey, 1, 1, 1, supervisor);
-			if (paid.TotalPaidAtCost != 0)
-				Db.Execute("UPDATE Fee SET PaidAtCost = PaidAtCost - @p0 WHERE ApplicationFeeKey = @p1", fee.TotalAmount, fee.ApplicationFeeKey);
+			((FeeTransaction)tran).Record("FeeRefund", Application.ApplicationKey, fee.TotalAmount, fee.ApplicationFeeKey, 1, 1, 1, supervisor, approval.Comments);
 			return Result.Success;
 		}
 
@@ -268,7 +267,7 @@ namespace Welririx.CDR.BusinessLicense
 			var payee = (LicenseContact)applicant;
 			if (payee.LoadByKey().IsNoDataFound || payee.ApplicationKey != Application.ApplicationKey) return Fail("The payee is not a contact of this application");
 			refundTran.RefundTransactionNumber = ((FeeTransaction)tran).Record("OverpaymentRefund", Application.ApplicationKey, tran.Amount, 1, 1,
-				payee.Contact.ContactKey, 1, supervisor);
+				payee.Contact.ContactKey, 1, supervisor, approval.Comments);
 			return Result.Success;
 		}
 
@@ -357,6 +356,7 @@ namespace Welririx.CDR.BusinessLicense
 	{
 		ILicenseApplication LicenseApplication { set; }
 		Supervisor Supervisor { get; }
+		string Comments { get; }
 	}
 
 	public class SupervisorApproval : CDRComponent, ISupervisorApproval
