@@ -186,9 +186,9 @@ namespace Welririx.CDR.BusinessLicense
 		}
 
 		/// <summary>
-		/// Drops the current page and returns the one beneath it without removing it. The caller
-		/// pushes that page again, so it becomes current. Peek throws if the stack held only one
-		/// page, for example when Previous is used on the grid page.
+		/// Drops the current page and returns the one beneath it without removing it, so it
+		/// becomes current. Peek throws if the stack held only one page, for example when
+		/// Previous is used on the grid page.
 		/// </summary>
 		private String GetPreviousPage()
 		{						
@@ -239,15 +239,12 @@ namespace Welririx.CDR.BusinessLicense
 			//get previous page
 			sPreviousPage = this.GetPreviousPage();
 
-			// Only when a previous page exists: navigate to it and push it back, since
-			// GetPreviousPage left it as the top entry after popping the current page.
+			// Only when a previous page exists: navigate to it. GetPreviousPage left it as the
+			// top entry after popping the current page, so it is current again.
 			if (sPreviousPage.Length > 0)
 			{
 				sUrl = this.PagePath + "/" + sPreviousPage;
 				SetViewPage(sUrl);
-
-				//add previous to current page
-				this.AddCurrentPage(sPreviousPage);
 			}
 		}
 

@@ -113,8 +113,8 @@ namespace Welririx.CDR.BusinessLicense
         public override Result GetMainBusObjPageCollection(out BusObjPageCollection BusObjColl)
         {
             BusObjColl = new Welririx.UI.Web.BusObjPageCollection();
-            BusObjColl.Add(new Welririx.UI.Web.BusObjPageItem("TradeFeeRefundGrid.aspx", typeof(Welririx.CDR.BusinessLicense.TradeLicense).FullName, m_Trade));
-            BusObjColl.Add(new Welririx.UI.Web.BusObjPageItem("TradeFeeRefundDetail.aspx", typeof(Welririx.CDR.BusinessLicense.TradeLicense).FullName, m_FeeTransaction));
+            BusObjColl.Add(new Welririx.UI.Web.BusObjPageItem("LicenseFeeRefundGrid.aspx", typeof(Welririx.CDR.BusinessLicense.LicenseApplication).FullName, m_Trade));
+            BusObjColl.Add(new Welririx.UI.Web.BusObjPageItem("LicenseFeeRefundDetail.aspx", typeof(Welririx.CDR.BusinessLicense.LicenseApplication).FullName, m_FeeTransaction));
             return Result.Success;
         }
 
@@ -491,8 +491,13 @@ namespace Welririx.CDR.BusinessLicense
             IFee fee = (IFee)CompList.GetByID(m_Fee);
             if (fee != null)
             {
-                GetAvailRefundBalance(out dmAvailRefundBal);
-                if (dmAvailRefundBal < fee.TotalAmount)
+                Result balanceResult = GetAvailRefundBalance(out dmAvailRefundBal);
+                if (balanceResult.HasFailed)
+                {
+                    result = false;
+                    OpenMessageBox(balanceResult.Message);
+                }
+                else if (dmAvailRefundBal < fee.TotalAmount)
                 {
                     result = false;
                     Result resVariable = Result.Success;
@@ -539,7 +544,7 @@ namespace Welririx.CDR.BusinessLicense
                                         {
                                             fee.Clear();
                                             fee.ApplicationFeeKey = appFeeKey;
-                                            fee.LoadByKey();
+                                            result = fee.LoadByKey();
                                         }
                                     }
                                     else

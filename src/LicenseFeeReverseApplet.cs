@@ -258,15 +258,14 @@ namespace Welririx.CDR.BusinessLicense
             string strBackPageName = ""; 
             string strPage = "";
 
-            // The previous page is pushed again after navigation because GetPreviousPage popped
-            // only the page being left, which keeps the target on top.
+            // GetPreviousPage pops only the page being left, which keeps the target on top as
+            // the current page.
             strBackPageName = GetPreviousPage();
 
             if(strBackPageName.Length > 0 )
             {
                 strPage = this.PagePath + "/" + strBackPageName;
                 this.SetViewPage(strPage);
-                this.AddCurrentPage(strBackPageName);
             }            
         }
         public Result OnFeeReverseGridNext()
@@ -274,9 +273,9 @@ namespace Welririx.CDR.BusinessLicense
             Result rlt = Result.Success;
 
             rlt = GetSelectedFeePayment();
-            // Only NoDataFound, set when no row is selected, stops navigation. Other failures,
-            // such as a failed billing payment load, still go on to the detail page.
-            if (rlt.Code != Result.NoDataFound.Code)
+            // NoDataFound, set when no row is selected, and any failure, such as a failed billing
+            // payment load, stop navigation.
+            if (rlt.IsSuccess && rlt.Code != Result.NoDataFound.Code)
             {
                 if (CurrentUser.HasPurchasedServerLicense("CDR Billing"))
                 {
@@ -312,11 +311,15 @@ namespace Welririx.CDR.BusinessLicense
                     {
                         iPayment.PaymentKey = (int)GetStateValue(m_PaymentKey);
 
-                        // Keys of 1 or less are skipped. GetSelectedFeePayment saves 1 when no row
+                        // Keys of 1 or less are refused. GetSelectedFeePayment saves 1 when no row
                         // is selected.
                         if (iPayment.PaymentKey > 1)
                         {
                             rlt = iApp.ReversePayment(iPayment, iTran);
+                        }
+                        else
+                        {
+                            rlt = Result.Failure(-1, "There is no selected payment");
                         }
                     }
                 }

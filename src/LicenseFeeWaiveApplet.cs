@@ -75,6 +75,9 @@ namespace Welririx.CDR.BusinessLicense
 		{
 			Result result = base.RetrieveStateSettings();
 
+			if (GetStateValue("TotalSelectedFees") != null)
+				m_TotalSelectedFees = (decimal)GetStateValue("TotalSelectedFees");
+
 			return result;
 		}
 

@@ -59,5 +59,9 @@ public class ConfirmTests : Fixture
 		Host.Call("OnFeePaymentConfirm");
 		Assert.Equal("A77812", Value("lbCardAuth"));
 		Assert.False(Host.Find("ebConfirmAmt") is EditBox);
+		Host.Call("OnFeeConfirmPrevious");
+		Assert.Equal("LicenseFeeConfirmDetail.aspx", Page);
+		Host.Call("OnFeeConfirmPrevious");
+		Assert.Equal("LicenseFeeConfirmGrid.aspx", Page);
 	}
 }

@@ -42,11 +42,6 @@ namespace Welririx.CDR.BusinessLicense
 		Result RefundOverpayments(ref IRefundTransaction refundTran, ILicenseContact applicant, IFeeTransaction tran, ISupervisorApproval approval);
 	}
 
-	/// <summary>Only its name is used, to register pages.</summary>
-	public class TradeLicense
-	{
-	}
-
 	/// <summary>A business licence with its application, type, status and licensee, and the fee operations on it.</summary>
 	public class LicenseApplication : CDRComponent, ILicenseApplication, ICommonApplication
 	{
