@@ -329,7 +329,7 @@ namespace Welririx.CDR.BusinessLicense
 
             if (objLicenseApplication != null && objFeePayment != null)
 			{
-                result = ((IComponent)objFeePayment).LoadByKey();
+                result = objFeePayment.LoadByKey();
 
 				if (result.IsSuccess)
 				{
@@ -414,7 +414,7 @@ namespace Welririx.CDR.BusinessLicense
 										// Int32.Parse throws if the bound cell is not an integer
 										// string.
 										int key = Int32.Parse(oCell.Value.ToString());
-										SaveStateValue(m_PaymentKey, (object)key);
+										SaveStateValue(m_PaymentKey, key);
 									}
 								}
 							}
@@ -423,7 +423,7 @@ namespace Welririx.CDR.BusinessLicense
 					else
 					{
 						this.OpenMessageBox("There is no selected payment");
-						this.SaveStateValue(m_PaymentKey, (object)1);
+						this.SaveStateValue(m_PaymentKey, 1);
 						result = Result.NoDataFound;
 					}
 				}
@@ -511,7 +511,7 @@ namespace Welririx.CDR.BusinessLicense
 				if (iFeePaymentKey > 1)
 				{
 					objFeePayment.PaymentKey = iFeePaymentKey;
-					result = ((IComponent)objFeePayment).LoadByKey();
+					result = objFeePayment.LoadByKey();
                     if (result.IsSuccess)
 					{
                         //To set the confirm amt val 
@@ -586,7 +586,7 @@ namespace Welririx.CDR.BusinessLicense
                             {
                                 if (objFeePayment.Contact.ContactKey > 1)
                                 {
-                                    result = ((IComponent)objFeePayment.Contact).LoadByKey();
+                                    result = objFeePayment.Contact.LoadByKey();
                                     if (result.IsSuccess)
                                     {
                                         sContactName = objFeePayment.Contact.Identity.FirstName.ToString() + " ";

@@ -230,7 +230,7 @@ namespace Welririx.CDR.BusinessLicense
 
 
 
-                    ILicenseApplication obj = (ILicenseApplication)CompList.GetById<ILicenseApplication>(m_Lic);
+                    ILicenseApplication obj = CompList.GetById<ILicenseApplication>(m_Lic);
 
                     if (obj != null)
                     {
@@ -325,9 +325,9 @@ namespace Welririx.CDR.BusinessLicense
                         // The fee type is loaded only when exactly one row matches. With several
                         // matches nothing changes and no message is shown. With no data, the
                         // description is flagged as invalid.
-                        if (pager.Tables != null && pager.Tables.Count > 0 && pager.Tables[0].Rows.Count == 1 && !String.IsNullOrEmpty(((DataRow)(pager.Tables[0].Rows[0]))["APLICFEETYPEKEY"].ToString()))
+                        if (pager.Tables != null && pager.Tables.Count > 0 && pager.Tables[0].Rows.Count == 1 && !String.IsNullOrEmpty(pager.Tables[0].Rows[0]["APLICFEETYPEKEY"].ToString()))
                         {
-                            int feeTypeKey = int.Parse(((DataRow)(pager.Tables[0].Rows[0]))["APLICFEETYPEKEY"].ToString());
+                            int feeTypeKey = int.Parse(pager.Tables[0].Rows[0]["APLICFEETYPEKEY"].ToString());
                             result += LoadFeeTypeInfo(feeTypeKey);
                         }
                     }
@@ -478,7 +478,7 @@ namespace Welririx.CDR.BusinessLicense
                     nfee.CopyFrom(fee, true);
 
 
-                    result = lic.AddFee((Welririx.CDR.IFee) nfee, feeCode);
+                    result = lic.AddFee(nfee, feeCode);
 
 
 

@@ -108,7 +108,7 @@ namespace Welririx.CDR.BusinessLicense
 				// box.
 				int nKey = (int)objKey;
 				ILicenseApplication LicenseApp = (ILicenseApplication) CompList.GetByID(m_Trade);
-				LicenseApp.LicenseKey = (int) nKey;
+				LicenseApp.LicenseKey = nKey;
 				result = LicenseApp.LoadByKey();
 				if(result.IsSuccess)
 				{
@@ -153,8 +153,7 @@ namespace Welririx.CDR.BusinessLicense
 					// GetSelectedFees signals an empty selection with NoDataFound; recalculation
 					// runs only when at least one fee is selected.
 					if(result.IsSuccess
-						&& result.Code != Result.NoDataFound.Code
-						&& result.IsSuccess)
+						&& result.Code != Result.NoDataFound.Code)
 					{
 						result = LicenseApp.RecalculateFees(SelectedFeesList);
 						if(result.IsSuccess)

@@ -101,7 +101,7 @@ namespace Welririx.CDR.BusinessLicense
 					IFeeTransaction feeTransaction = (IFeeTransaction)Welririx.Core.ServerApplication.NewComponent("Welririx.CDR.FeeTransaction", null, this.CurrentUser);
 					if (feeTransaction != null)
 					{	
-						this.CompList.Add((IComponent)feeTransaction, m_FeeTransaction);
+						this.CompList.Add(feeTransaction, m_FeeTransaction);
 					}
 				}
 
@@ -111,7 +111,7 @@ namespace Welririx.CDR.BusinessLicense
 					IFee fee = (IFee)Welririx.Core.ServerApplication.NewComponent("Welririx.CDR.Fee", null, this.CurrentUser);
 					if (fee != null)
 					{	
-						this.CompList.Add((IComponent)fee, m_Fee);
+						this.CompList.Add(fee, m_Fee);
 					}
 				}
 
@@ -121,7 +121,7 @@ namespace Welririx.CDR.BusinessLicense
 					ISupervisorApproval supervisorapproval = (ISupervisorApproval)Welririx.Core.ServerApplication.NewComponent("Welririx.CDR.BusinessLicense.SupervisorApproval", null, this.CurrentUser);
 					if (supervisorapproval != null)
 					{	
-						this.CompList.Add((IComponent)supervisorapproval, m_SupervisorApproval);
+						this.CompList.Add(supervisorapproval, m_SupervisorApproval);
 					}
 				}
 
@@ -493,7 +493,7 @@ namespace Welririx.CDR.BusinessLicense
 
 				if (feeTran != null && trade != null)
 				{
-					if (feeTran.Amount > trade.Application.TotalOverpayments || feeTran.Amount < (decimal)0.001)
+					if (feeTran.Amount > trade.Application.TotalOverpayments || feeTran.Amount < 0.001m)
 					{	
 						this.SetValidationMessage(@"ebRefundAmt", @"Invalid refund amount");
 						return res;

@@ -128,7 +128,7 @@ namespace Welririx.CDR.BusinessLicense
                     // The amount must be at least 0.001 and no more than the total overpayment.
                     // For example, with 50.00 overpaid, 50.00 passes, while 50.01 or 0 is
                     // rejected.
-                    if (iTran.Amount > iApp.Application.TotalOverpayments || iTran.Amount < (decimal)0.001)
+                    if (iTran.Amount > iApp.Application.TotalOverpayments || iTran.Amount < 0.001m)
                     {
                         SetValidationMessage("ebTransferAmt", "Invalid transfer amount");
                     }

@@ -193,7 +193,7 @@ namespace Welririx.CDR.BusinessLicense
 						feeGridState = gFeeWaiveGrid.State;
 					}
 
-					if (feeGridState != null && feeGridState != null)
+					if (feeGridState != null)
 					{
 						GridColumn unpaidPenaltyAmtColumn = null;
 						foreach (GridColumn gridColumn in feeGridState.Columns)
