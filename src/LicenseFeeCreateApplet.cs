@@ -121,11 +121,11 @@ namespace Welririx.CDR.BusinessLicense
                     this.CompList.Add(objLic, m_Lic);
                 }
 
-                IFee obj1 = (IFee)ServerApplication.NewComponent("Welririx.CDR.Fee", null, CurrentUser);
+                IFee fee = (IFee)ServerApplication.NewComponent("Welririx.CDR.Fee", null, CurrentUser);
 
-                if (obj1 != null)
+                if (fee != null)
                 {
-                    CompList.Add(obj1, m_Fee);
+                    CompList.Add(fee, m_Fee);
                 }
             }
             catch (Exception e)
@@ -147,14 +147,14 @@ namespace Welririx.CDR.BusinessLicense
             try
             {
 
-                int LicensKey = ((int)objKey);
+                int LicenseKey = ((int)objKey);
 
-                if (LicensKey > 1)
+                if (LicenseKey > 1)
                 {
-                    ILicenseApplication obj = (ILicenseApplication)CompList.GetByID(m_Lic);
-                    obj.LicenseKey = LicensKey;
+                    ILicenseApplication lic = (ILicenseApplication)CompList.GetByID(m_Lic);
+                    lic.LicenseKey = LicenseKey;
 
-                    result = obj.LoadByKey();
+                    result = lic.LoadByKey();
 
                     if (result.IsSuccess)
                     {
@@ -184,14 +184,14 @@ namespace Welririx.CDR.BusinessLicense
             try
             {
                 this.SaveStateValue("EndorsementKey", objEndrKey);
-                int LicensKey = ((int)objKey);
+                int LicenseKey = ((int)objKey);
 
-                if (LicensKey > 1)
+                if (LicenseKey > 1)
                 {
-                    ILicenseApplication obj = (ILicenseApplication)CompList.GetByID(m_Lic);
-                    obj.LicenseKey = LicensKey;
+                    ILicenseApplication lic = (ILicenseApplication)CompList.GetByID(m_Lic);
+                    lic.LicenseKey = LicenseKey;
 
-                    result = obj.LoadByKey();
+                    result = lic.LoadByKey();
 
                     if (result.IsSuccess)
                     {
@@ -230,15 +230,15 @@ namespace Welririx.CDR.BusinessLicense
 
 
 
-                    ILicenseApplication obj = CompList.GetById<ILicenseApplication>(m_Lic);
+                    ILicenseApplication lic = CompList.GetById<ILicenseApplication>(m_Lic);
 
-                    if (obj != null)
+                    if (lic != null)
                     {
                         this.PageValidationMode = PageValidationMode.Both;
 
-                        string[] licSetPath = new string[] { "CDR", "Business License", "Application Types", obj.LicenseType.LicenseType, "License", "View License", "View Fees", "Hide Fees" };
+                        string[] licSetPath = new string[] { "CDR", "Business License", "Application Types", lic.LicenseType.LicenseType, "License", "View License", "View Fees", "Hide Fees" };
 
-                        string[] licStatusSetPath = new string[] { "CDR", "Business License", "Status Codes", "License", "View License", "View Fees", "Hide Fees", "Status", obj.BusinessLicenseStatus.Code };
+                        string[] licStatusSetPath = new string[] { "CDR", "Business License", "Status Codes", "License", "View License", "View Fees", "Hide Fees", "Status", lic.BusinessLicenseStatus.Code };
 
                         // Both the licence-type rule and the status rule must grant "Hide Fees";
                         // if either fails, the WaiveHide choice is removed from the drop-down.
@@ -303,19 +303,19 @@ namespace Welririx.CDR.BusinessLicense
         public Result OnFeeTextChange()
         {
             Result result = Result.Success;
-            IFee obj1 = (IFee)CompList.GetByID(m_Fee);
+            IFee fee = (IFee)CompList.GetByID(m_Fee);
 
-            if (obj1 != null)
+            if (fee != null)
             {
                 // Looks the fee type up only when both description and code are filled. Otherwise
                 // the fee is reset with key 1, which LoadFeeTypeInfo treats as "no fee type".
-                if (!String.IsNullOrEmpty(obj1.FeeDescription.Trim()) && !String.IsNullOrEmpty(obj1.FeeCode.Trim()))
+                if (!String.IsNullOrEmpty(fee.FeeDescription.Trim()) && !String.IsNullOrEmpty(fee.FeeCode.Trim()))
                 {
                     ILicenseApplication lic = (ILicenseApplication)CompList.GetByID(m_Lic);
 
                     IFeeType ift = this.NewComponent<IFeeType>();
-                    ift.FeeDescription = obj1.FeeDescription;
-                    ift.FeeCode = obj1.FeeCode;
+                    ift.FeeDescription = fee.FeeDescription;
+                    ift.FeeCode = fee.FeeCode;
                     ift.LicenseType.LicenseTypeKey = lic.LicenseType.LicenseTypeKey; 
                     
                     DataSetPager pager;

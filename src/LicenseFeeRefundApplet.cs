@@ -36,7 +36,7 @@ namespace Welririx.CDR.BusinessLicense
         }
         #endregion Constructor
 
-        #region StateSttings
+        #region StateSettings
         protected override Result RetrieveStateSettings()
         {
             Result result = base.RetrieveStateSettings();

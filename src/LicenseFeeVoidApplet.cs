@@ -237,7 +237,7 @@ namespace Welririx.CDR.BusinessLicense
 			Result result = Result.Success;
 
 			const string p_FeeVoidGrid_ControlID = "gFeeVoidGrid";
-			string nFeePaymentKeyID = "FeePayment.PaymentKey";
+			string feePaymentKeyBind = "FeePayment.PaymentKey";
 
 			nPaymentKey = 0;
 
@@ -258,7 +258,7 @@ namespace Welririx.CDR.BusinessLicense
 							{
 								// Columns are matched by their Bind path, not their ID; a non-null
 								// ID is only a guard, so renaming the bind breaks the lookup.
-								if (cell.Column.ID != null && cell.Column.Bind.CompareTo(nFeePaymentKeyID) == 0)
+								if (cell.Column.ID != null && cell.Column.Bind.CompareTo(feePaymentKeyBind) == 0)
 								{
 									// int.Parse throws on a null or non-numeric cell value;
 									// nothing here catches it.
