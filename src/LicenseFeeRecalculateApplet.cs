@@ -262,7 +262,7 @@ namespace Welririx.CDR.BusinessLicense
 			if(null != LicenseApp
 			   && LicenseApp.Application.ApplicationKey > 1)
 			{
-				result = LicenseApp.Application.GetUnpaidFees(out dsFees,CDRProductFamily.Licences,false,false);
+				result = LicenseApp.Application.GetUnpaidFees(out dsFees,CDRProductFamily.Licenses,false,false);
 				if(result.IsSuccess)
 				{
 					result = LoadFeeData(dsFees);

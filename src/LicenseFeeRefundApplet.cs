@@ -473,7 +473,7 @@ namespace Welririx.CDR.BusinessLicense
                 feeKeys.SetValue(fee.ApplicationFeeKey, 1);
                 result = fee.Application.GetAllBalances(balances
                    , APFeeBalanceFlags.BalanceDue | APFeeBalanceFlags.MoneyAvailable
-                   , feeKeys, CDRProductFamily.License);
+                   , feeKeys, CDRProductFamily.Licenses);
                 if (result.IsSuccess && balances != null)
                 {
                     dmMoneyAvail = (decimal)balances.GetValue(1);
@@ -605,7 +605,7 @@ namespace Welririx.CDR.BusinessLicense
             {
                 if (licApp.Application.ApplicationKey > 1)
                 {
-                    result = licApp.Application.GetPaidFees(out ds, CDRProductFamily.License);
+                    result = licApp.Application.GetPaidFees(out ds, CDRProductFamily.Licenses);
                     if (result.IsSuccess)
                     {
                         result = LoadFeeData(ds);

@@ -427,7 +427,7 @@ namespace Welririx.CDR.BusinessLicense
             // payment keys.
             if (iApp != null && iApp.Application.ApplicationKey > 1)
             {
-                rlt = iApp.Application.GetPaidFeePayments(out dsFeePaymentData, CDRProductFamily.Business_License);
+                rlt = iApp.Application.GetPaidFeePayments(out dsFeePaymentData, CDRProductFamily.Licenses);
                 if (rlt.IsSuccess)
                 {
                     rlt = LoadFeePaymentData(dsFeePaymentData);

@@ -9,7 +9,7 @@ public class PaymentCorrectionTests : Fixture
 	static object[] Unpaid()
 	{
 		System.Data.DataSet ds;
-		new CDRApplication { ApplicationKey = 2 }.GetUnpaidFees(out ds, CDRProductFamily.Licences, false, false);
+		new CDRApplication { ApplicationKey = 2 }.GetUnpaidFees(out ds, CDRProductFamily.Licenses, false, false);
 		return ds.Tables[0].Rows.Cast<DataRow>().Select(r => r[0]).ToArray();
 	}
 

@@ -6,7 +6,7 @@ namespace Welririx.CDR
 	using Welririx.Core.Data;
 	using Welririx.Core.Exceptions;
 
-	public enum CDRProductFamily { Business_License = 1, License = 1, Licenses = 1, Licences = 1, Cashiering = 2 }
+	public enum CDRProductFamily { Licenses = 1, Cashiering = 2 }
 
 	[Flags]
 	public enum APFeeBalanceFlags { None = 0, BalanceDue = 1, MoneyAvailable = 2 }

@@ -14,7 +14,7 @@ namespace Welririx.CDR
 		static DataProvider Db { get { return DataProvider.Current; } }
 
 		public int ApplicationKey { get; set; } = 1;
-		public CDRProductFamily CDRProductFamily { get { return CDRProductFamily.Business_License; } }
+		public CDRProductFamily CDRProductFamily { get { return CDRProductFamily.Licenses; } }
 		/// <summary>Billing refund keys; only the "CDR Billing" module sets them.</summary>
 		public string RefundKeysBilling { get { return ""; } }
 
