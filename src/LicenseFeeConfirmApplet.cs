@@ -286,8 +286,8 @@ namespace Welririx.CDR.BusinessLicense
 			IFeePayment objFeePayment = (IFeePayment)CompList.GetByID(m_FeePayment);
 			if (objFeePayment != null)
 			{
-				decimal dmConfirmBalance = new decimal(0.0F);
-				decimal dmCalcConfirmBalance = new decimal(0.0F);
+				decimal dmConfirmBalance = decimal.Zero;
+				decimal dmCalcConfirmBalance = decimal.Zero;
 				
 				// The confirm box is looked up by the suffix of its client ID, which
 				// SetPaymentData saved when it filled the box.
@@ -540,7 +540,7 @@ namespace Welririx.CDR.BusinessLicense
 
                             //save awaited amount into the confirm amt val for readonly display
                             decimal dmAwaitedAmt = objFeePayment.PaymentAmount - objFeePayment.AmountConfirmed;
-                            if (dmAwaitedAmt != new Decimal(0.0F))
+                            if (dmAwaitedAmt != decimal.Zero)
                             {
                                 String sEditBoxID = "ebConfirmAmt";
                                 Welririx.UI.Web.Controls.EditBox ebConfirmAmt = (Welririx.UI.Web.Controls.EditBox)FindControl(sEditBoxID);
@@ -680,7 +680,7 @@ namespace Welririx.CDR.BusinessLicense
                         int iFeeKey = 0;
                         String sDesc = "";
                         String sBgtNo = "";
-                        decimal dmPayAmt = new decimal(0.0F);
+                        decimal dmPayAmt = decimal.Zero;
 
                         foreach (DataRow drow in fpFees.Tables[0].Rows)
                         {
@@ -688,7 +688,7 @@ namespace Welririx.CDR.BusinessLicense
                             iFeeKey = 0;
                             sDesc = "";
                             sBgtNo = "";
-                            dmPayAmt = new decimal(0.0F);
+                            dmPayAmt = decimal.Zero;
 
                             if (drow[0] != System.DBNull.Value)
                             {

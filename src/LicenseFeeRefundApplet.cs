@@ -137,7 +137,7 @@ namespace Welririx.CDR.BusinessLicense
                     if (fee != null)
                     {
                         decimal dmRefundAmt = fee.TotalPaidAmount;
-                        if (fee.TotalPaidAtCost != decimal.Parse("0.0"))
+                        if (fee.TotalPaidAtCost != decimal.Zero)
                         {
                             dmRefundAmt = fee.TotalPaidAtCost;
                         }
@@ -333,9 +333,9 @@ namespace Welririx.CDR.BusinessLicense
             Result result = Result.Success;
             IFee fee = (IFee)CompList.GetByID(m_Fee);
             bool isValid = true;
-            if (fee.TotalPaidAtCost != decimal.Parse("0.0"))
+            if (fee.TotalPaidAtCost != decimal.Zero)
             {
-                if (fee.TotalAmount < decimal.Parse("0.0") || fee.TotalAmount > fee.TotalPaidAtCost)
+                if (fee.TotalAmount < decimal.Zero || fee.TotalAmount > fee.TotalPaidAtCost)
                 {
                     isValid = false;
                     SetValidationMessage("ebRefundAmount", "Invalid Refund Amount");
@@ -343,7 +343,7 @@ namespace Welririx.CDR.BusinessLicense
             }
             else
             {
-                if (fee.TotalAmount > fee.TotalPaidAmount || fee.TotalAmount < decimal.Parse("0.0"))
+                if (fee.TotalAmount > fee.TotalPaidAmount || fee.TotalAmount < decimal.Zero)
                 {
                     isValid = false;
                     SetValidationMessage("ebRefundAmount", "Invalid Refund Amount");
@@ -417,9 +417,9 @@ namespace Welririx.CDR.BusinessLicense
                     {
                         if (isValid)
                         {
-                            if (fee.TotalPaidAtCost != decimal.Parse("0.0"))
+                            if (fee.TotalPaidAtCost != decimal.Zero)
                             {
-                                if (fee.TotalAmount < decimal.Parse("0.0") || fee.TotalAmount > fee.TotalPaidAtCost)
+                                if (fee.TotalAmount < decimal.Zero || fee.TotalAmount > fee.TotalPaidAtCost)
                                 {
                                     isValid = false;
                                     SetValidationMessage("ebRefundAmount", "Invalid Refund Amount");
@@ -427,7 +427,7 @@ namespace Welririx.CDR.BusinessLicense
                             }
                             else
                             {
-                                if (fee.TotalAmount > fee.TotalPaidAmount || fee.TotalAmount < decimal.Parse("0.0"))
+                                if (fee.TotalAmount > fee.TotalPaidAmount || fee.TotalAmount < decimal.Zero)
                                 {
                                     isValid = false;
                                     SetValidationMessage("ebRefundAmount", "Invalid Refund Amount");
@@ -465,7 +465,7 @@ namespace Welririx.CDR.BusinessLicense
             Result result = Result.Success;
             IFee fee = (IFee)CompList.GetByID(m_Fee);
             dmAvailRefundBal = fee.TotalAmount;
-            decimal dmMoneyAvail = decimal.Parse("0.0");
+            decimal dmMoneyAvail = decimal.Zero;
             decimal[] balances = new decimal[15];
             int[] feeKeys = new int[15];
             if (balances != null && fee != null && feeKeys != null)
@@ -487,7 +487,7 @@ namespace Welririx.CDR.BusinessLicense
         private bool CheckAvailRefundBalance()
         {
             bool result = true;
-            decimal dmAvailRefundBal = decimal.Parse("0.0");
+            decimal dmAvailRefundBal = decimal.Zero;
             IFee fee = (IFee)CompList.GetByID(m_Fee);
             if (fee != null)
             {
